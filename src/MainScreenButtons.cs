@@ -11,6 +11,7 @@ public class MainScreenButtons : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
+		PlayGamesPlatform.Activate();
 		button = GetComponent<dfSprite>();
 	}
 	

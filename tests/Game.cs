@@ -1,0 +1,17 @@
+using UnityEngine;
+using Xunit;
+
+// The engine stand-in keeps one scene for the whole process, so tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+static class Game {
+
+	/// <summary>Starts a scene the way the example does, with no sound muted and no saved prefs.</summary>
+	public static void Open(string scene) {
+		Scenes.Register();
+		AudioListener.pause = false;
+		PlayerPrefs.DeleteAll();
+		Engine.Seen.Clear();
+		Application.LoadLevel(scene);
+	}
+}
