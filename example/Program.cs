@@ -12,10 +12,70 @@ public static class Scenes {
 		Engine.Scenes["Level"] = Level;
 	}
 
+	// Each limb, then the markers that it holds; InitRagDoll joins them by these names.
+	static readonly string[][] Limbs = {
+		new[] { "Skater_Body", "_RightLegAnchor", "_LeftArmAnchor" },
+		new[] { "Skater_LegRightTop", "_RightLegTopAnchor1", "_RightLegTopAnchor2" },
+		new[] { "Skater_RightLegBottom", "_RightLegBottAnchor1", "_RightLegBottAnchor2" },
+		new[] { "Skater_RightLegFoot", "_RightLegFootAnchor" },
+		new[] { "Skater_ArmLeftTop", "_LeftArmTopAnchor1", "_LeftArmTopAnchor2" },
+		new[] { "Skater_ArmLeftBottom", "_LeftArmBottomAnchor1", "_LeftArmBottomAnchor2" },
+		new[] { "Skater_ArmLeftHand", "_LeftArmHandAnchor" },
+	};
+
 	static void Menu() {
+		Camera();
+		GameObject ragDoll = RagDoll("RagDoll", -4, 1, true);
+		ragDoll.AddComponent<IntroThrow>();
+		ragDoll.AddComponent<AudioSource>().clip = new AudioClip("intro");
+		GameObject ground = Make("Ground", 0, -3);
+		Box(ground, 30, 1);
+		ground.AddComponent<AudioSource>();
+		IntroAudio introAudio = ground.AddComponent<IntroAudio>();
+		introAudio.collideAudio = new AudioClip("collide");
+		introAudio.winAudio = new AudioClip("win");
+		Button("PLAY").AddComponent<MainScreenButtons>();
+		Button("LEADERBOARD").AddComponent<MainScreenButtons>();
+		Button("MOREGAMES").AddComponent<MainScreenButtons>();
 	}
 
 	static void Level() {
+	}
+
+	static void Camera() {
+		Make("Main Camera", 0, 0).AddComponent<Camera>().gameObject.tag = "MainCamera";
+	}
+
+	/// <summary>A ragdoll of a body, a leg and an arm, each limb a body with a box and a joint.</summary>
+	static GameObject RagDoll(string name, float x, float y, bool kinematic) {
+		GameObject root = Make(name, x, y);
+		int markers = 0;
+		for (int i = 0; i < Limbs.Length; i++) {
+			GameObject limb = Make(Limbs[i][0], 0, -0.3f * i, root.transform);
+			limb.AddComponent<Rigidbody2D>().isKinematic = kinematic;
+			Box(limb, 0.3f, 0.3f);
+			if (i > 0) {
+				limb.AddComponent<HingeJoint2D>();
+			}
+			for (int m = 1; m < Limbs[i].Length; m++) {
+				markers++;
+				Make(Limbs[i][m], 0.01f * markers, -0.01f * markers, limb.transform);
+			}
+		}
+		root.AddComponent<InitRagDoll>();
+		return root;
+	}
+
+	static GameObject Button(string name) {
+		GameObject button = Make(name, 0, 0);
+		button.AddComponent<dfSprite>().SpriteName = name;
+		return button;
+	}
+
+	static BoxCollider2D Box(GameObject g, float width, float height) {
+		BoxCollider2D box = g.AddComponent<BoxCollider2D>();
+		box.size = new Vector2(width, height);
+		return box;
 	}
 
 	static GameObject Make(string name, float x, float y, Transform parent = null) {

@@ -13,5 +13,10 @@ static class Game {
 		PlayerPrefs.DeleteAll();
 		Engine.Seen.Clear();
 		Application.LoadLevel(scene);
+		Engine.Frame();
+	}
+
+	public static void Click(string name) {
+		GameObject.Find(name).GetComponent<dfControl>().Click();
 	}
 }
