@@ -2,6 +2,7 @@
 // scripts, runs the frame loop of the stand-in engine and takes typed commands, one a line.
 using System;
 using System.Globalization;
+using PathologicalGames;
 using UnityEngine;
 
 /// <summary>The game's scenes, built as the engine would load them: objects, names and components, no art.</summary>
@@ -40,6 +41,55 @@ public static class Scenes {
 	}
 
 	static void Level() {
+		Camera();
+		GameObject floor = Make("Floor_Front", 0, -4.5f);
+		floor.tag = "Floor";
+		floor.layer = 10;
+		Box(floor, 40, 1);
+		Scrolling(floor, 6, -10.24f);
+		Scrolling(Make("SkyScrapers", 0, 0), 1, -20);
+
+		// The spawn timer is worked out for boxes that move at 6 units a second.
+		GameObject box = Engine.Prefab(Make("Box", 0, 0));
+		box.tag = "Obsticle";
+		box.layer = 10;
+		Box(box, 1.024f, 1.024f);
+		Scrolling(box, 6, -1000);
+		ObsticleManager obsticleManager = Make("ObsticleManager", 0, 0).AddComponent<ObsticleManager>();
+		obsticleManager.floorColliderObject = floor;
+		obsticleManager.boxGameObject = box.transform;
+		Make("ObsticlePool", 0, 0).AddComponent<SpawnPool>().poolName = "Obsticles";
+
+		// The board rests on the floor, its wheels at its bottom; the side trigger meets boxes, not the floor.
+		GameObject board = Make("Skateboard", -5, -3.9f);
+		board.AddComponent<Rigidbody2D>().mass = 2;
+		Box(board, 1, 0.2f);
+		board.AddComponent<AudioSource>();
+		Skater skater = board.AddComponent<Skater>();
+		skater.frontForcePosition = Make("FrontForce", 0.5f, 0, board.transform).transform;
+		skater.backForcePosition = Make("BackForce", -0.5f, 0, board.transform).transform;
+		board.AddComponent<SkaterControls>().kickflipAudio = new[] { new AudioClip("kickflip1"), new AudioClip("kickflip2") };
+		Make("Skateboard_Wheel", -0.35f, -0.1f, board.transform);
+		Make("Skateboard_WheelFront", 0.35f, -0.1f, board.transform);
+		Make("Skater", 0, 1, board.transform).AddComponent<Animator>();
+		Make("BoundsCollider", 0, 1, board.transform);
+		GameObject side = Make("PlayerSideColliders", 0.3f, 0.7f, board.transform);
+		Box(side, 0.8f, 1).isTrigger = true;
+		side.AddComponent<AudioSource>();
+		SkaterCollision collision = side.AddComponent<SkaterCollision>();
+		collision.crashAudio1 = new AudioClip("crash");
+		collision.bloodSplat = Engine.Prefab(Make("BloodSplat", 0, 0));
+		collision.ragDollPrefab = Engine.Prefab(RagDoll("RagDoll", 0, 0, false));
+		collision.ragDollPrefab.AddComponent<RagDollThrow>();
+
+		Button("Leaderboards").AddComponent<TopButtons>();
+		Button("Mute").AddComponent<TopButtons>();
+	}
+
+	static void Scrolling(GameObject g, float speed, float distance) {
+		Scroll scroll = g.AddComponent<Scroll>();
+		scroll.scrollSpeed = speed;
+		scroll.scrollDistance = distance;
 	}
 
 	static void Camera() {
@@ -93,24 +143,25 @@ static class Program {
 	static void Main() {
 		Scenes.Register();
 		Application.LoadLevel("Menu");
+		Engine.Frame();
 		Console.WriteLine(Help);
 		string line;
 		while ((line = Console.ReadLine()) != null) {
 			string[] word = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 			try {
 				switch (word.Length == 0 ? "" : word[0]) {
-					case "click": GameObject.Find(word[1]).GetComponent<dfControl>().Click(); break;
+					case "click": GameObject.Find(word[1]).GetComponent<dfControl>().Click(); Engine.Frame(); break;
 					case "press": Input.Press(); Engine.Frame(); break;
 					case "release": Input.Release(); Engine.Frame(); break;
 					case "wait": Engine.Run(float.Parse(word[1], CultureInfo.InvariantCulture)); break;
 					case "prefs": PlayerPrefs.SetFloat(word[1], float.Parse(word[2], CultureInfo.InvariantCulture)); break;
 					case "show": Show(); break;
-					case "load": Application.LoadLevel(word[1]); break;
+					case "load": Application.LoadLevel(word[1]); Engine.Frame(); break;
 					default: Console.WriteLine(Help); break;
 				}
 			}
 			catch (Exception e) {
-				Console.WriteLine("cannot do that: " + e.Message);
+				Console.WriteLine("cannot do that: " + (e.InnerException ?? e).Message);
 			}
 		}
 	}

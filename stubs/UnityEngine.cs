@@ -49,6 +49,7 @@ namespace UnityEngine {
 			Objects.Clear();
 			routines.Clear();
 			Physics2D.contacts.Clear();
+			Random.random = new System.Random(1);
 			Scenes[name]();
 		}
 
@@ -401,9 +402,9 @@ namespace UnityEngine {
 		public static float fixedDeltaTime { get { return 0.02f; } }
 	}
 
-	/// <summary>Repeatable: the same seed on every run.</summary>
+	/// <summary>Repeatable: each scene starts from the same seed.</summary>
 	public static class Random {
-		static readonly System.Random random = new System.Random(1);
+		internal static System.Random random;
 
 		public static int Range(int min, int max) {
 			return random.Next(min, max);

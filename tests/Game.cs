@@ -16,6 +16,13 @@ static class Game {
 		Engine.Frame();
 	}
 
+	/// <summary>Opens the Menu and clicks PLAY, as a player reaches the Level.</summary>
+	public static void Level() {
+		Open("Menu");
+		Click("PLAY");
+		Engine.Frame();
+	}
+
 	public static void Click(string name) {
 		GameObject.Find(name).GetComponent<dfControl>().Click();
 	}
