@@ -49,7 +49,8 @@ public static class Scenes {
 		Scrolling(floor, 6, -10.24f);
 		Scrolling(Make("SkyScrapers", 0, 0), 1, -20);
 
-		// The spawn timer is worked out for boxes that move at 6 units a second.
+		// The spawn timer is worked out for boxes that move at 6 units a second; they are far off the
+		// screen before their Scroll would set them back.
 		GameObject box = Engine.Prefab(Make("Box", 0, 0));
 		box.tag = "Obsticle";
 		box.layer = 10;

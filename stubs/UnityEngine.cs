@@ -376,17 +376,17 @@ namespace UnityEngine {
 		}
 	}
 
+	/// <summary>A 2D game needs no depth here: x and y only.</summary>
 	public struct Vector3 {
-		public float x, y, z;
+		public float x, y;
 
-		public Vector3(float x, float y, float z = 0) {
+		public Vector3(float x, float y) {
 			this.x = x;
 			this.y = y;
-			this.z = z;
 		}
 
-		public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
-		public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
+		public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y); }
+		public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y); }
 
 		public override string ToString() {
 			return ((Vector2)this).ToString();
