@@ -105,13 +105,14 @@ namespace UnityEngine {
 
 			List<BoxCollider2D> boxes = Engine.All<BoxCollider2D>();
 			List<BoxCollider2D> moving = boxes.FindAll(b => b.isTrigger || b.attachedRigidbody != null);
+			List<BoxCollider2D> solid = boxes.FindAll(b => !moving.Contains(b));
 			foreach (BoxCollider2D box in moving) {
 				Rigidbody2D body = box.attachedRigidbody;
 				if (box.isTrigger || body.isKinematic) {
 					continue;
 				}
-				foreach (BoxCollider2D ground in boxes) {
-					if (!ground.isTrigger && ground.attachedRigidbody == null && Overlap(box, ground, -0.001f)) {
+				foreach (BoxCollider2D ground in solid) {
+					if (Overlap(box, ground, -0.001f)) {
 						float sunk = ground.transform.position.y + ground.size.y / 2 - (box.transform.position.y - box.size.y / 2);
 						body.transform.position = body.transform.position + new Vector3(0, sunk);
 						body.velocity.y = Math.Max(body.velocity.y, 0);
