@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// On the first trigger contact it plays the crash sound; if that contact is an obstacle it swaps
-/// the skater for a thrown ragdoll and stops all scrolling.
+/// On the first trigger contact with an obstacle it plays the crash sound, swaps the skater for a
+/// thrown ragdoll and stops all scrolling.
 /// </summary>
 public class SkaterCollision : MonoBehaviour {
 
@@ -38,9 +38,8 @@ public class SkaterCollision : MonoBehaviour {
 	}
 
 	void OnTriggerEnter2D(Collider2D coll) {
-				// once is cleared on any first trigger, so if that trigger is not an obstacle, a
-				// later obstacle hit will not crash the player.
-				if(once){
+				// once is cleared on the first obstacle hit only, so other triggers never spend it.
+				if(once && coll.CompareTag("Obsticle")){
 					audio.PlayOneShot(crashAudio1);
 					once = false;
 						if(coll.CompareTag("Obsticle") && skater != null){

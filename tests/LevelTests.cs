@@ -130,15 +130,17 @@ public class LevelTests {
 	}
 
 	[Fact]
-	public void AFirstTriggerThatIsNoBoxMeansNoCrash() {
+	public void AFirstTriggerThatIsNoBoxNeitherCrashesNorSpendsTheCrash() {
 		Game.Level();
 		GameObject coin = new GameObject("Coin");
 		coin.transform.position = GameObject.Find("PlayerSideColliders").transform.position;
 		coin.AddComponent<BoxCollider2D>();
+		Engine.Run(0.1f);
+		Assert.DoesNotContain(Crash, Engine.Seen);
+		Assert.NotNull(GameObject.Find("Skater"));
 		Engine.Run(3);
 		Assert.Single(Engine.Seen, Crash);
-		Assert.NotNull(GameObject.Find("Skater"));
-		Assert.Equal(6, Speed("Floor_Front"));
+		Assert.Null(GameObject.Find("Skater"));
 	}
 
 	[Fact]
