@@ -42,7 +42,7 @@ public class SkaterCollision : MonoBehaviour {
 				if(once && coll.CompareTag("Obsticle")){
 					audio.PlayOneShot(crashAudio1);
 					once = false;
-						if(coll.CompareTag("Obsticle") && skater != null){
+						if(skater != null){
 
 							Instantiate(bloodSplat,transform.position,Quaternion.identity);
 							// Marks the crash before the skater is destroyed so SkaterControls
