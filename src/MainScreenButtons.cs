@@ -1,6 +1,5 @@
 using UnityEngine;
 using GooglePlayGames;
-using PlayGamesPlatform = GooglePlayGames.PlayGamesPlatform;
 
 /// <summary>
 /// One script serves several menu buttons; the GameObject name picks the action.
@@ -40,7 +39,7 @@ public class MainScreenButtons : MonoBehaviour {
 
 					});
 
-					((GooglePlayGames.PlayGamesPlatform)Social.Active).ShowLeaderboardUI("LEADERBOARD_ID_PLACEHOLDER");
+					((PlayGamesPlatform)Social.Active).ShowLeaderboardUI("LEADERBOARD_ID_PLACEHOLDER");
 				}
 			});	
 		}

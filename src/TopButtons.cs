@@ -1,6 +1,5 @@
 using UnityEngine;
 using GooglePlayGames;
-using PlayGamesPlatform = GooglePlayGames.PlayGamesPlatform;
 /// <summary>
 /// Top bar buttons, told apart by GameObject name: leaderboard and mute.
 /// </summary>
@@ -41,7 +40,7 @@ public class TopButtons : MonoBehaviour {
 						
 					});
 					
-					((GooglePlayGames.PlayGamesPlatform)Social.Active).ShowLeaderboardUI("LEADERBOARD_ID_PLACEHOLDER");
+					((PlayGamesPlatform)Social.Active).ShowLeaderboardUI("LEADERBOARD_ID_PLACEHOLDER");
 				}
 			});	
 		}
